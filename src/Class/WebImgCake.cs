@@ -255,11 +255,11 @@ namespace BrasaRio.WebControl.Class
 					}
 				}else
 				{
-					return WebChart.GetNULL(this._IFormat);
+					return WebChart.GetNULL(Wt.IFormat);
 				}
 			}else
 			{
-				return WebChart.GetError(this._IFormat,"饼图数据不允许有负数");	
+				return WebChart.GetError(Wt.IFormat,"饼图数据不允许有负数");	
 			}
 
 		}

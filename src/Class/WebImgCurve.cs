@@ -388,7 +388,7 @@ namespace BrasaRio.WebControl.Class
 					return WebChart.GetNULL(this._IFormat);	
 				}
 			}
-			return WebChart.GetNULL(this._IFormat);
+			return WebChart.GetNULL(Wt.IFormat);
 		}
 		#endregion
 	}

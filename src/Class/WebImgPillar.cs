@@ -215,7 +215,7 @@ namespace BrasaRio.WebControl.Class
 
             // Returns the empty image when the selected data source is missing.
             if (IsFill(Wt) == false)
-                return WebChart.GetNULL(_IFormat);
+                return WebChart.GetNULL(Wt.IFormat);
             DoImgPillar doImgSum = (DoImgPillar)GetImgParameter(Wt);
             if (doImgSum == null)
                 return WebChart.GetNULL(_IFormat);
