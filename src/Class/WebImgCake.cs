@@ -141,9 +141,7 @@ namespace BrasaRio.WebControl.Class
 			{
 				_Pierect[i]=new Rectangle(0,Convert.ToInt32(IData.THeight),Convert.ToInt32(_Sf.Width),Convert.ToInt32(_Sf.Height));
 				_STn[i] = Convert.ToInt32(IsRada);
-				// The sweep truncates the value to an integer before dividing; with 1.6 of 4 the
-				// sweep is 90 degrees, not 144.
-				_SWn[i] = Convert.ToInt32((Convert.ToInt32(ns.GetValue(i))/dataSum)*360);
+				_SWn[i] = Convert.ToInt32((Convert.ToSingle(ns.GetValue(i))/dataSum)*360);
 				IsRada+=(Convert.ToSingle(ns.GetValue(i))/dataSum)*360;
 			}
 			IData.SumValue = dataSum;
@@ -275,9 +273,7 @@ namespace BrasaRio.WebControl.Class
 		{
 			for(int i=0;i<ne.Count;i++)
 			{
-				// Values are converted to int, so a value between -1 and 0 rounds to zero and is
-				// not caught as negative.
-				if(Convert.ToInt32(ne.GetValue(i)) < 0)
+				if(Convert.ToSingle(ne.GetValue(i)) < 0)
 				{
 					return false;
 				}
