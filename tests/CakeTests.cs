@@ -1,0 +1,18 @@
+using BrasaRio.WebControl.Class;
+using BrasaRio.WebControl.Data;
+using Xunit;
+using static BrasaRio.WebControl.Tests.Charts;
+
+namespace BrasaRio.WebControl.Tests
+{
+	public class CakeTests
+	{
+		[Fact]
+		public void FractionalValuesGiveSweepsThatMeetTheNextStart()
+		{
+			var pie = (DoImgCake)new WebImgCake().GetImgParameter(Pie("a", 1.6, "b", 2.4));
+			Assert.Equal(new[] { 0, 144 }, pie.StartAngle);
+			Assert.Equal(new[] { 144, 216 }, pie.SweepAngle);
+		}
+	}
+}

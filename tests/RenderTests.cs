@@ -1,0 +1,77 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using BrasaRio.WebControl.Class;
+using Xunit;
+using static BrasaRio.WebControl.Tests.Charts;
+
+namespace BrasaRio.WebControl.Tests
+{
+	public class RenderTests
+	{
+		[Fact]
+		public void EachChartTypeDrawsAPictureOfItsData()
+		{
+			var charts = new[]
+			{
+				Bars("一月", 120, "二月", -40),
+				Grouped(ImgClass.Pillar, new[] { "2025", "2026" }),
+				Pie("a", 1, "b", 3),
+				Grouped(ImgClass.Curve, new[] { "网站", "应用" }),
+			};
+			foreach (WebChart chart in charts)
+				using (Bitmap picture = Picture(chart))
+				{
+					Assert.NotEqual(new Size(300, 100), picture.Size);
+					Assert.NotEqual(new Size(800, 50), picture.Size);
+				}
+		}
+
+		[Fact]
+		public void NoDataGivesTheEmptyPictureInTheChosenFormat()
+		{
+			var charts = new[]
+			{
+				new WebChart { IClass = ImgClass.Pillar, IFormat = ImgFormat.Png },
+				new WebChart { IClass = ImgClass.Curve, IFormat = ImgFormat.Png },
+				Bars("a", 0),
+				Pie("a", 0, "b", 0),
+			};
+			foreach (WebChart chart in charts)
+				using (Bitmap picture = Picture(chart))
+				{
+					Assert.Equal(new Size(300, 100), picture.Size);
+					Assert.Equal(ImageFormat.Png, picture.RawFormat);
+				}
+		}
+
+		[Fact]
+		public void RefusedDataGivesTheErrorPictureInTheChosenFormat()
+		{
+			var charts = new[]
+			{
+				Pie("a", 3, "b", -1),
+				Pie("a", 3, "b", -0.4),
+				Grouped(ImgClass.Pillar, null),
+				new WebChart { IClass = (ImgClass)7, IFormat = ImgFormat.Png },
+			};
+			foreach (WebChart chart in charts)
+				using (Bitmap picture = Picture(chart))
+				{
+					Assert.Equal(new Size(800, 50), picture.Size);
+					Assert.Equal(ImageFormat.Png, picture.RawFormat);
+				}
+		}
+
+		[Fact]
+		public void EachFormatGivesBytesOfThatFormat()
+		{
+			var magic = new[] { (ImgFormat.Bmp, "42-4D"), (ImgFormat.Gif, "47-49-46"), (ImgFormat.Jpeg, "FF-D8-FF"), (ImgFormat.Png, "89-50-4E-47") };
+			foreach (var (format, start) in magic)
+			{
+				WebChart chart = Pie("a", 1, "b", 3);
+				chart.IFormat = format;
+				Assert.StartsWith(start, System.BitConverter.ToString(chart.RenderWebImage().ToArray()));
+			}
+		}
+	}
+}
