@@ -588,6 +588,9 @@ internal MemoryStream RenderWebImage()
 			Ms=GetError(_IFormat,"没有选择图形类型!");
 			break;
 		}
+		//自动保存图片
+		if(_AutoCreate && _SavePath!="" && _SaveFile!="")
+			File.WriteAllBytes(Path.Combine(_SavePath,_SaveFile),Ms.ToArray());
 		return Ms;
 	}
 	catch(Exception ex)
