@@ -645,7 +645,7 @@ internal MemoryStream RenderWebImage()
 	{
 
 
-		return null;
+		return new WebImgCake().GetColorRnd(i);
 	}
 
 	/// <summary>
