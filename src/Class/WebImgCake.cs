@@ -100,7 +100,7 @@ namespace BrasaRio.WebControl.Class
 			//检测底部
 			if(this._Foot != "" && this._FootShow == true)
 			{		
-				sf = g.MeasureString(this._Foot,this._UsuallyFont);
+				sf = g.MeasureString(this._Foot,this._FootFont);
 				IData.FWidth = sf.Width;
 				IData.FHeight = sf.Height+Bigjianju;
 				ImageHeigh += IData.FHeight;
@@ -211,7 +211,7 @@ namespace BrasaRio.WebControl.Class
 						//底部文字
 						if(this._Foot != "" && this._FootShow == true)
 						{
-							g.DrawString(this._Foot,this._UsuallyFont,fontColor,new PointF(IData.IWidth-IData.FWidth-10,IData.IHeight-IData.FHeight));
+							g.DrawString(this._Foot,this._FootFont,fontColor,new PointF(IData.IWidth-IData.FWidth-10,IData.IHeight-IData.FHeight));
 						}
 						//绘制饼图
 						for(int t = this._CakePly; t > 0;t-- )

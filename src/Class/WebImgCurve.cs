@@ -117,7 +117,7 @@ namespace BrasaRio.WebControl.Class
 			}
 			if(this._Foot != "" && this._FootShow == true)
 			{		
-				sf = g.MeasureString(this._Foot,this._UsuallyFont);
+				sf = g.MeasureString(this._Foot,this._FootFont);
 				IData.FWidth = sf.Width;
 				IData.FHeight = sf.Height+Bigjianju;
 				ImageHeigh += IData.FHeight;
@@ -239,7 +239,7 @@ namespace BrasaRio.WebControl.Class
 						//底部文字
 						if(this._Foot != "" && this._FootShow == true)
 						{
-							g.DrawString(this._Foot,this._UsuallyFont,fontColor,new PointF(IData.IWidth-IData.FWidth-10,IData.IHeight-IData.FHeight));
+							g.DrawString(this._Foot,this._FootFont,fontColor,new PointF(IData.IWidth-IData.FWidth-10,IData.IHeight-IData.FHeight));
 						}
 						//生成分隔线
 						Pen LineColor =new Pen(this._LineColor);

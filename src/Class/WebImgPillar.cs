@@ -67,6 +67,7 @@ namespace BrasaRio.WebControl.Class
             _Title = Wt.Title;
             //独特性填充
             _ImgColor = Wt.ImgColor;
+            _ImgBackColor = Wt.ImgBackColor;
             _BackColor = Wt.BackColor;
             _TitleShow = Wt.TitleShow;
             _FootShow = Wt.FootShow;
@@ -147,7 +148,7 @@ namespace BrasaRio.WebControl.Class
             }
             if (_Foot != string.Empty && _FootShow == true)
             {
-                sltsize = ITor.MeasureString(_Foot, _UsuallyFont);
+                sltsize = ITor.MeasureString(_Foot, _FootFont);
                 doImgSum.FWidth = sltsize.Width;
                 doImgSum.FHeight = sltsize.Height + Bigjianju;
                 _IHeightSum += doImgSum.FHeight;
@@ -268,7 +269,7 @@ namespace BrasaRio.WebControl.Class
             //迎来显示信息脚
             if (_Foot != string.Empty && _FootShow == true)
             {
-                Gcs.DrawString(_Foot, _UsuallyFont, brush, new PointF(doImgSum.IWidth - doImgSum.FWidth - 10, doImgSum.IHeight - doImgSum.FHeight));
+                Gcs.DrawString(_Foot, _FootFont, brush, new PointF(doImgSum.IWidth - doImgSum.FWidth - 10, doImgSum.IHeight - doImgSum.FHeight));
             }
             Pen pensolid = new Pen(_LineColor);
             Point doposit = new Point(0, 0);
