@@ -26,40 +26,34 @@ namespace BrasaRio.WebControl.Tests
 				}
 		}
 
-		[Fact]
-		public void NoDataGivesTheEmptyPictureInTheChosenFormat()
+		static void AssertEachGivesAPngOf(Size size, params WebChart[] charts)
 		{
-			var charts = new[]
-			{
-				new WebChart { IClass = ImgClass.Pillar, IFormat = ImgFormat.Png },
-				new WebChart { IClass = ImgClass.Curve, IFormat = ImgFormat.Png },
-				Bars("a", 0),
-				Pie("a", 0, "b", 0),
-			};
 			foreach (WebChart chart in charts)
 				using (Bitmap picture = Picture(chart))
 				{
-					Assert.Equal(new Size(300, 100), picture.Size);
+					Assert.Equal(size, picture.Size);
 					Assert.Equal(ImageFormat.Png, picture.RawFormat);
 				}
 		}
 
 		[Fact]
+		public void NoDataGivesTheEmptyPictureInTheChosenFormat()
+		{
+			AssertEachGivesAPngOf(new Size(300, 100),
+				new WebChart { IClass = ImgClass.Pillar, IFormat = ImgFormat.Png },
+				new WebChart { IClass = ImgClass.Curve, IFormat = ImgFormat.Png },
+				Bars("a", 0),
+				Pie("a", 0, "b", 0));
+		}
+
+		[Fact]
 		public void RefusedDataGivesTheErrorPictureInTheChosenFormat()
 		{
-			var charts = new[]
-			{
+			AssertEachGivesAPngOf(new Size(800, 50),
 				Pie("a", 3, "b", -1),
 				Pie("a", 3, "b", -0.4),
 				Grouped(ImgClass.Pillar, null),
-				new WebChart { IClass = (ImgClass)7, IFormat = ImgFormat.Png },
-			};
-			foreach (WebChart chart in charts)
-				using (Bitmap picture = Picture(chart))
-				{
-					Assert.Equal(new Size(800, 50), picture.Size);
-					Assert.Equal(ImageFormat.Png, picture.RawFormat);
-				}
+				new WebChart { IClass = (ImgClass)7, IFormat = ImgFormat.Png });
 		}
 
 		[Fact]
