@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 using BrasaRio.WebControl.Class;
 using Xunit;
 using static BrasaRio.WebControl.Tests.Charts;
@@ -11,12 +12,15 @@ namespace BrasaRio.WebControl.Tests
 		[Fact]
 		public void EachChartTypeDrawsAPictureOfItsData()
 		{
+			WebChart uneven = Grouped(ImgClass.Curve, new[] { "网站", "应用" });
+			((NoSortHashtable)uneven.ImageDataGroup[1]).Add("c", 7);
 			var charts = new[]
 			{
 				Bars("一月", 120, "二月", -40),
 				Grouped(ImgClass.Pillar, new[] { "2025", "2026" }),
 				Pie("a", 1, "b", 3),
 				Grouped(ImgClass.Curve, new[] { "网站", "应用" }),
+				uneven,
 			};
 			foreach (WebChart chart in charts)
 				using (Bitmap picture = Picture(chart))
@@ -24,6 +28,16 @@ namespace BrasaRio.WebControl.Tests
 					Assert.NotEqual(new Size(300, 100), picture.Size);
 					Assert.NotEqual(new Size(800, 50), picture.Size);
 				}
+		}
+
+		[Fact]
+		public void ChartsMadeWithTheirDataDrawAsTheControlDoes()
+		{
+			WebChart bars = Bars("a", 1), lines = Grouped(ImgClass.Curve, new[] { "x", "y" });
+			var made = new[] { (bars, new WebImgPillar(bars.ImageData).GetStream(bars)), (lines, new WebImgCurve(lines.ImageDataGroup).GetStream(lines)) };
+			foreach (var (chart, stream) in made)
+				using (Bitmap picture = new Bitmap(new MemoryStream(stream.ToArray())), rendered = Picture(chart))
+					Assert.Equal(rendered.Size, picture.Size);
 		}
 
 		static void AssertEachGivesAPngOf(Size size, params WebChart[] charts)

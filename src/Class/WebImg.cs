@@ -94,8 +94,8 @@ namespace BrasaRio.WebControl.Class
         /// <param name="ImageData">列对象集合</param>
         public WebImg(NoSortHashtable ImageData)
         {
-            // This overload leaves _ImageDataGroup null, so only single-series paths may use it.
             _ImageData = ImageData;
+            _ImageDataGroup = new ArrayList();
         }
         /// <summary>
         /// 构造二
@@ -103,7 +103,7 @@ namespace BrasaRio.WebControl.Class
         /// <param name="ImageDataGroup">集合的列对象集合</param>
         public WebImg(ArrayList ImageDataGroup)
         {
-            // This overload leaves _ImageData null, so only grouped paths may use it.
+            _ImageData = new NoSortHashtable();
             _ImageDataGroup = ImageDataGroup;
         }
         #endregion

@@ -277,8 +277,8 @@ namespace BrasaRio.WebControl.Class
 						{
 							_Colors =  GetColorRnd(this._ImageDataGroup.Count);
 						}					
-						// The point grid is sized to the longest group; shorter groups leave
-						// trailing entries at (0,0), which the drawing loop still visits.
+						// The point grid is sized to the longest group; the drawing loop stops at
+						// each group's own end, so a shorter group's unset slots are not drawn.
 						Point[,] _Points = new Point[this._ImageDataGroup.Count,_num];
 
 						for(int j = 0; j < this._ImageDataGroup.Count;j++)
@@ -317,10 +317,10 @@ namespace BrasaRio.WebControl.Class
 							SColor = new SolidBrush(_Colors[j]);
 							_pen=new Pen(_Colors[j],this._CurveWidth);
 							NoSortHashtable nsh = (NoSortHashtable)this._ImageDataGroup[j];       //每一组数据
-							for(int i = 0; i < _Points.GetLength(1);i++)
+							for(int i = 0; i < nsh.Count;i++)
 							{
 								g.FillEllipse(SColor,_Points[j,i].X,_Points[j,i].Y,this._CurveSize,this._CurveSize);
-								if(i < _Points.GetLength(1)-1)
+								if(i < nsh.Count-1)
 								{
 									g.DrawLine(_pen,_Points[j,i].X+pW,_Points[j,i].Y+pW,_Points[j,i+1].X+pW,_Points[j,i+1].Y+pW);
 								}

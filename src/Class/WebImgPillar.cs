@@ -296,8 +296,7 @@ namespace BrasaRio.WebControl.Class
 
             Brush brushpillar = null;
 
-            // Sized to the largest group; in single-series mode _ImageDataGroup may be null, and
-            // GetMaxLength would then throw.
+            // Sized to the largest group; in single-series mode the group list is empty, giving 0.
             int colorcont = GetMaxLength(_ImageDataGroup);
             Color[] ColorGou = new Color[colorcont];
             switch (_Dstyle)
