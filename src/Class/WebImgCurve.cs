@@ -85,7 +85,7 @@ namespace BrasaRio.WebControl.Class
 			IData.HighMax = this.GetMaxData(this._ImageDataGroup);
 			string highmaxStr = GetString(this.GetMaxWidthK(this._ImageDataGroup));
 			int MaxLength = GetMaxLength(this._ImageDataGroup);
-			float highmaxStrWidth = g.MeasureString(highmaxStr,this._UsuallyFont).Width;
+			float highmaxStrWidth = g.MeasureString(highmaxStr,this._ValueFont).Width;
 			// Widen the point spacing so the widest value label fits in one slot; a label 40 wide
 			// with size 6 and space 10 raises the space to 34.
 			if(highmaxStrWidth>this._CurveSize+this._CurveSpace)

@@ -104,7 +104,7 @@ namespace BrasaRio.WebControl.Class
                     //集合中最大的列对象键名
                     string maxkwidth = GetString(GetMaxWidthK(_ImageData));
                     //集合中最大的列对象键名的长度
-                    float MaxKWidth = ITor.MeasureString(maxkwidth, _UsuallyFont).Width;
+                    float MaxKWidth = ITor.MeasureString(maxkwidth, _ValueFont).Width;
                     // Widens the spacing so the longest category name fits under one bar slot; bar
                     // width stays fixed.
                     if (MaxKWidth > _PillWidth + _PillSpace)
@@ -361,7 +361,7 @@ namespace BrasaRio.WebControl.Class
 
                         //写底部文字
                         string strttyy = _ImageData.GetKey(i).ToString();
-                        SizeF strtyss = Gcs.MeasureString(strttyy, _UsuallyFont);
+                        SizeF strtyss = Gcs.MeasureString(strttyy, _ValueFont);
                         float ddffgg = 0;
                         #region 实现当长度大于列对象的宽度时候写文字的方式
                         // Centres the category name under the bar; names wider than the bar spread
