@@ -730,7 +730,8 @@ internal MemoryStream RenderWebImage()
 		{
 			// An empty message leaves a plain white 800x50 image. Text is drawn from x 0, y 10
 			// with no wrapping, so a long message is cut off at the right edge.
-			g.DrawString(str,new Font("宋体",10,FontStyle.Bold),b1,new System.Drawing.Point(0,10));
+			using(Font f=new Font("宋体",10,FontStyle.Bold))
+				g.DrawString(str,f,b1,new System.Drawing.Point(0,10));
 		}
 		MemoryStream ms1 = new MemoryStream();
 		// The bitmap must be saved before it is disposed. Save leaves the stream positioned after
@@ -739,6 +740,7 @@ internal MemoryStream RenderWebImage()
 
 		bmp.Dispose();
 		g.Dispose();
+		b1.Dispose();
 		return ms1;
 	}
 
@@ -755,13 +757,15 @@ internal MemoryStream RenderWebImage()
 		g.Clear(Color.White);
 		Brush b1= new SolidBrush(Color.Green);
 		//用指定的笔 和 宽高 绘制
-		 g.DrawString("无任何数据!",new Font("宋体",10,FontStyle.Bold),b1,new System.Drawing.Point(0,10));
+		using(Font f=new Font("宋体",10,FontStyle.Bold))
+			g.DrawString("无任何数据!",f,b1,new System.Drawing.Point(0,10));
 	 
 		MemoryStream ms1 = new MemoryStream();
 		bmp.Save(ms1,GetImg(IFormat));
 
 		bmp.Dispose();
 		g.Dispose();
+		b1.Dispose();
 		return ms1;
 	
 	}

@@ -89,7 +89,8 @@ namespace BrasaRio.WebControl.Class
 			int num = _ImageData.Count;
 			//检测数据	
 			SizeF sf= new SizeF();
-			Graphics g = Graphics.FromImage(new Bitmap(1,1));
+			Bitmap bm = new Bitmap(1,1);
+			Graphics g = Graphics.FromImage(bm);
 			if(this._Title != "" && this._TitleShow == true)
 			{
 				sf = g.MeasureString(this._Title,this._TitleFont);
@@ -167,6 +168,8 @@ namespace BrasaRio.WebControl.Class
 			IData.ColorGroup = _Colors;
 			IData.IWidth = Imagewidth;
 			IData.IHeight = ImageHeigh;
+			g.Dispose();
+			bm.Dispose();
 			return IData;
 		}
 		#endregion
@@ -207,6 +210,7 @@ namespace BrasaRio.WebControl.Class
 							SolidBrush title = new SolidBrush(Color.Gainsboro);
 							g.DrawString(this._Title,this._TitleFont,title,new PointF((IData.IWidth/2-IData.TWidth/2)+2,7));
 							g.DrawString(this._Title,this._TitleFont,fontColor,new PointF(IData.IWidth/2-IData.TWidth/2,5));
+							title.Dispose();
 						}
 						//底部文字
 						if(this._Foot != "" && this._FootShow == true)
@@ -220,7 +224,8 @@ namespace BrasaRio.WebControl.Class
 							{
 								Rectangle re = IData.Pierect[i];
 								re.Y= re.Y+t;
-								g.FillPie(new HatchBrush(HatchStyle.Percent50,_Colors[i]),re,IData.StartAngle[i],IData.SweepAngle[i]);
+								using(HatchBrush hatch = new HatchBrush(HatchStyle.Percent50,_Colors[i]))
+									g.FillPie(hatch,re,IData.StartAngle[i],IData.SweepAngle[i]);
 							}
 						}
 						for( i = 0; i < ns.Count;i++)
@@ -228,6 +233,7 @@ namespace BrasaRio.WebControl.Class
 							Rectangle re = IData.Pierect[i];
 							Brush bush =new SolidBrush(_Colors[i]);
 							g.FillPie(bush,re,Convert.ToSingle(IData.StartAngle[i]),Convert.ToSingle(IData.SweepAngle[i]));
+							bush.Dispose();
 						}
 						//绘制分析
 						for( i = 0;i < ns.Count;i++)
@@ -237,14 +243,17 @@ namespace BrasaRio.WebControl.Class
 							string Key = ns.GetKey(i).ToString()+" "+Convert.ToString(Math.Round((Convert.ToSingle(ns.GetValue(i))/IData.SumValue*100),_ExactitudeBit))+"%";
 							Rectangle re1 = new Rectangle(Convert.ToInt32(this._Sf.Width+Bigjianju*5),Convert.ToInt32(IData.THeight+IData.KeyMax.Height*i),Convert.ToInt32(this._UsuallyFont.Size),Convert.ToInt32(this._UsuallyFont.Size));
 							Brush koushi = new SolidBrush(_Colors[i]);
-							g.DrawRectangle(new Pen(fontColor),re1);
+							using(Pen border = new Pen(fontColor))
+								g.DrawRectangle(border,re1);
 							g.FillRectangle(koushi,re1);
+							koushi.Dispose();
 							g.DrawString(Key,this._UsuallyFont,fontColor,new Point(re1.X+Convert.ToInt32(this._UsuallyFont.Size),re1.Y));
 						}
 						MemoryStream ms = new MemoryStream();
 						graph.Save(ms,WebChart.GetImg(this._IFormat));
 						graph.Dispose();
 						g.Dispose();
+						fontColor.Dispose();
 						return ms;
 
 					}else

@@ -78,9 +78,9 @@ namespace BrasaRio.WebControl.Class
 			float Imagewidth=0;
 			float ImageHeigh=0;
 			SizeF sf = new SizeF();
-			// The 1x1 bitmap only supplies a Graphics for MeasureString; nothing is drawn on it
-			// and it is not disposed here.
-			Graphics g = Graphics.FromImage(new Bitmap(1,1));
+			// The 1x1 bitmap only supplies a Graphics for MeasureString; nothing is drawn on it.
+			Bitmap bm = new Bitmap(1,1);
+			Graphics g = Graphics.FromImage(bm);
 			//检测数据
 			IData.HighMax = this.GetMaxData(this._ImageDataGroup);
 			string highmaxStr = GetString(this.GetMaxWidthK(this._ImageDataGroup));
@@ -161,6 +161,7 @@ namespace BrasaRio.WebControl.Class
 			//计算分隔换算
 			IData.HeightRate = this._BorderLineHeight / (IData.HighMax / this._BorderRow);
 			g.Dispose();
+			bm.Dispose();
 			return IData;
 
 		}
@@ -212,6 +213,7 @@ namespace BrasaRio.WebControl.Class
 							SolidBrush title = new SolidBrush(Color.Gainsboro);
 							g.DrawString(this._Title,this._TitleFont,title,new PointF((IData.IWidth/2-IData.TWidth/2)+2,7));
 							g.DrawString(this._Title,this._TitleFont,fontColor,new PointF(IData.IWidth/2-IData.TWidth/2,5));
+							title.Dispose();
 						}
 						//左轴数据
 						if(IData.LeftData != null)
@@ -304,6 +306,8 @@ namespace BrasaRio.WebControl.Class
 								}
 								_Points[j,i].Y = Convert.ToInt32(hx);
 							}
+							SColor.Dispose();
+							_pen.Dispose();
 						}						
 						//计算偏差值
 						float pW = Convert.ToInt32(_CurveSize/2);
@@ -345,6 +349,8 @@ namespace BrasaRio.WebControl.Class
 									g.DrawString(nsh.GetValue(i).ToString(),this._ValueFont,fontColor,pf.X,pf.Y+Bigjianju*2+j*Bigjianju);
 								}
 							}
+							SColor.Dispose();
+							_pen.Dispose();
 
 						}
 						//绘制分析描述
@@ -370,6 +376,7 @@ namespace BrasaRio.WebControl.Class
 								g.DrawLine(_pen,pt1.X+Bigjianju*2,pt1.Y+(j+1)*Bigjianju,pt1.X+Bigjianju*5,pt1.Y+(j+1)*Bigjianju);
 								g.DrawString(GroupName,this._UsuallyFont,fontColor,new PointF(pt1.X+Bigjianju*5,pt1.Y+(j+1)*Bigjianju-sizeGroup.Height/2));
 							}
+							_pen.Dispose();
 						}
 						// The stream is returned after Save without rewinding, so its position is
 						// at the end.
@@ -377,6 +384,8 @@ namespace BrasaRio.WebControl.Class
 						graph.Save(ms,WebChart.GetImg(this._IFormat));
 						graph.Dispose();
 						g.Dispose();
+						LineColor.Dispose();
+						fontColor.Dispose();
 						return ms;
 
 					}else

@@ -94,7 +94,8 @@ namespace BrasaRio.WebControl.Class
             SizeF sltsize = new SizeF();
             // A 1x1 bitmap supplies a Graphics object only for measuring text before the real
             // image size is known.
-            Graphics ITor = Graphics.FromImage(new Bitmap(1, 1));
+            Bitmap ITorBitmap = new Bitmap(1, 1);
+            Graphics ITor = Graphics.FromImage(ITorBitmap);
             #region 差位图
             switch (_Dstyle)
             {
@@ -184,6 +185,7 @@ namespace BrasaRio.WebControl.Class
             doImgSum.HeightRate = _BorderLineHeight / (doImgSum.HighMax / _BorderRow);
 
             ITor.Dispose();
+            ITorBitmap.Dispose();
             return doImgSum;
             #endregion
         }
@@ -249,6 +251,7 @@ namespace BrasaRio.WebControl.Class
                 // under the title.
                 Gcs.DrawString(_Title, _TitleFont, brushtile, new PointF(doImgSum.IWidth / 2f - doImgSum.TWidth / 2f + 2, 7f));
                 Gcs.DrawString(_Title, _TitleFont, brush, new PointF(doImgSum.IWidth / 2f - doImgSum.TWidth / 2f, 5f));
+                brushtile.Dispose();
             }
             if (doImgSum.LeftData != null)
             {
@@ -353,8 +356,9 @@ namespace BrasaRio.WebControl.Class
 
                         // The outline is drawn before the fill, so the fill covers the outline's
                         // inner edge.
-                        Gcs.DrawRectangle(new Pen(brush), Rcrr[i]);
+                        using (Pen border = new Pen(brush)) Gcs.DrawRectangle(border, Rcrr[i]);
                         Gcs.FillRectangle(brushpillar, Rcrr[i]);
+                        brushpillar.Dispose();
                         SizeF strsize = Gcs.MeasureString(_ImageData.GetValue(i).ToString(), _ValueFont);
                         // The value label sits right above the bar, left-aligned with the bar's x.
                         Gcs.DrawString(_ImageData.GetValue(i).ToString(), _ValueFont, brush, new PointF(Rcrr[i].X, Rcrr[i].Y - strsize.Height));
@@ -459,8 +463,9 @@ namespace BrasaRio.WebControl.Class
                             }
 
 
-                            Gcs.DrawRectangle(new Pen(brush), Rcrs[cntg]);
+                            using (Pen border = new Pen(brush)) Gcs.DrawRectangle(border, Rcrs[cntg]);
                             Gcs.FillRectangle(brushpillar, Rcrs[cntg]);
+                            brushpillar.Dispose();
                             SizeF strsize = Gcs.MeasureString(cshet.GetValue(j).ToString(), _ValueFont);
                             Gcs.DrawString(cshet.GetValue(j).ToString(), _ValueFont, brush, new PointF(Rcrs[cntg].X, Rcrs[cntg].Y - strsize.Height));
                             cntg++;
@@ -481,6 +486,7 @@ namespace BrasaRio.WebControl.Class
                         delpint.X += (_PillWidth + _PillSpace) * cshet.Count / 2f - delsize.Width / 2f;
                         Gcs.DrawString(_GroupName[i].ToString(), _ValueFont, brush, delpint);
                         #endregion
+                        clnie.Dispose();
 
 
                     }
@@ -519,8 +525,9 @@ namespace BrasaRio.WebControl.Class
                             #endregion
                             break;
                     }
-                    Gcs.DrawRectangle(new Pen(brush), Rcrug);
+                    using (Pen border = new Pen(brush)) Gcs.DrawRectangle(border, Rcrug);
                     Gcs.FillRectangle(brushpillar, Rcrug);
+                    brushpillar.Dispose();
                     Gcs.DrawString(nameki, _UsuallyFont, brush, new PointF(Rcrug.X + Bigjianju, doImgSum.THeight + _BorderLineHeight * _BorderRow + Bigjianju * 2 + namekisize.Height * i));
 
                 }
@@ -534,6 +541,8 @@ namespace BrasaRio.WebControl.Class
             Boo.Save(ms, WebChart.GetImg(_IFormat));
             Boo.Dispose();
             Gcs.Dispose();
+            brush.Dispose();
+            pensolid.Dispose();
             return ms;
 
             #endregion
