@@ -75,7 +75,7 @@ private PillMass _Pm=PillMass.Middle;//图表质量
 /// </summary>
 private string _Foot=System.DateTime.Now.ToLongDateString();//底注
 
-private string _IsErr="";
+private string _ErrTxt="";
 
 /// <summary>
 /// BorderRow and BorderLineHeight only accept 0 to 10000000 through their setters. A value of 0
@@ -457,7 +457,7 @@ public float BorderLineHeight{get{return _BorderLineHeight;}set{if(value>=0&&val
 /// 错误显示
 /// </summary>
 [Category("公共图形选项")][Description("是否发生错误")]
-	public  string ErrTxt{get{return _IsErr;}set{_IsErr=value;}}
+	public  string ErrTxt{get{return _ErrTxt;}set{_ErrTxt=value;}}
 
 #endregion
 //--柱形图图画属性-------------------------------
@@ -562,7 +562,7 @@ public bool IsCurveContent{get{return _IsCurveContent;}set{_IsCurveContent=value
 //整个对象的调用
 internal MemoryStream RenderWebImage()
 {
-	   MemoryStream Ms=new MemoryStream();
+	   MemoryStream Ms;
   		string es;
 	try{
 
@@ -598,9 +598,9 @@ internal MemoryStream RenderWebImage()
 		es="";
 		// A non-empty ErrTxt replaces the exception's own message in the error image, so a preset
 		// text hides the real cause.
-		if(_IsErr!="")
+		if(_ErrTxt!="")
 		{
-			es=_IsErr;
+			es=_ErrTxt;
 		}
 		else
 		{
