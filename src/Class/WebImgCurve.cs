@@ -42,7 +42,7 @@ namespace BrasaRio.WebControl.Class
 		{
 			//数据组赋值
 			_ImageDataGroup = Wt.ImageDataGroup;
-			int num = WebChart.GetImgNum(Wt.ImageDataGroup); 
+			WebChart.GetImgNum(Wt.ImageDataGroup);
 			//公共属性赋值
 			this._ColorGroup = Wt.ColorGroup;
 			_IClass = Wt.IClass;
@@ -94,9 +94,6 @@ namespace BrasaRio.WebControl.Class
 			}
 			//横轴与左轴偏差
 			Imagewidth += (this._CurveSize+this._CurveSpace)*MaxLength;
-			//检测分组数量
-			string groupStr = GetString(this.GetMaxWidth(this._ImageDataGroup));
-		
 			sf = g.MeasureString("测试",this._UsuallyFont);
 			// Reserve one text row plus one curve width of height per data group for the legend
 			// below the grid.
@@ -122,26 +119,12 @@ namespace BrasaRio.WebControl.Class
 				IData.FHeight = sf.Height+Bigjianju;
 				ImageHeigh += IData.FHeight;
 			}
-			String DataLeftStr = this.GetMaxNum(IData.LeftData).ToString();
+			String DataLeftStr = this.GetMaxNum(IData.LeftData);
 			// The left margin is sized for the negative form of the largest axis label, so "-" is
 			// included in the measurement.
 			sf = g.MeasureString("-"+DataLeftStr,this._UsuallyFont);
 			IData.LeftWidth = sf.Width;
 
-			//主体长度确定
-			float bodyWidth=0;
-			if(IData.TWidth > bodyWidth)
-			{
-				bodyWidth = IData.TWidth;
-			}
-			if(IData.FWidth > bodyWidth)
-			{
-				bodyWidth = IData.FWidth;
-			}
-			if((this._CurveSize+this._CurveSpace) * _ImageData.Count > bodyWidth)
-			{
-				bodyWidth = IData.FWidth;
-			}
 			Imagewidth += sf.Width + this._CurveSpace +Middlejianju;
 			// The grid spans BorderRow+1 rows above zero and as many below, hence the factor 2;
 			// with height 20 and 4 rows this is 20*5*2 plus Bigjianju.
@@ -244,20 +227,16 @@ namespace BrasaRio.WebControl.Class
 							g.DrawString(this._Foot,this._FootFont,fontColor,new PointF(IData.IWidth-IData.FWidth-10,IData.IHeight-IData.FHeight));
 						}
 						//生成分隔线
-						Pen LineColor =new Pen(this._LineColor);
-						Point pt=new Point();
-						pt.X = 0;
-						pt.Y = 0;
-						float linewidth=0;
-						linewidth = (this._CurveSize+this._CurveSpace)*GetMaxLength(this._ImageDataGroup);
+						Pen linePen =new Pen(this._LineColor);
+						float linewidth = (this._CurveSize+this._CurveSpace)*GetMaxLength(this._ImageDataGroup);
 						// Inclusive bound draws BorderRow*2+1 lines, the top and bottom edges
 						// included.
 						for(int i = 0; i <= this._BorderRow*2;i++)
 						{
-							g.DrawLine(LineColor,new Point(Convert.ToInt32(IData.LeftWidth),Convert.ToInt32(IData.THeight+this._BorderLineHeight *i)),new Point(Convert.ToInt32(IData.LeftWidth+linewidth),Convert.ToInt32(IData.THeight+this._BorderLineHeight *i)));
+							g.DrawLine(linePen,new Point(Convert.ToInt32(IData.LeftWidth),Convert.ToInt32(IData.THeight+this._BorderLineHeight *i)),new Point(Convert.ToInt32(IData.LeftWidth+linewidth),Convert.ToInt32(IData.THeight+this._BorderLineHeight *i)));
 						}
-						g.DrawLine(LineColor,new Point(Convert.ToInt32(IData.LeftWidth),Convert.ToInt32(IData.THeight)),new Point(Convert.ToInt32(IData.LeftWidth),Convert.ToInt32(IData.THeight+this._BorderLineHeight *this._BorderRow*2)));
-						g.DrawLine(LineColor,new Point(Convert.ToInt32(IData.LeftWidth+linewidth),Convert.ToInt32(IData.THeight)),new Point(Convert.ToInt32(IData.LeftWidth+linewidth),Convert.ToInt32(IData.THeight+this._BorderLineHeight *this._BorderRow*2)));
+						g.DrawLine(linePen,new Point(Convert.ToInt32(IData.LeftWidth),Convert.ToInt32(IData.THeight)),new Point(Convert.ToInt32(IData.LeftWidth),Convert.ToInt32(IData.THeight+this._BorderLineHeight *this._BorderRow*2)));
+						g.DrawLine(linePen,new Point(Convert.ToInt32(IData.LeftWidth+linewidth),Convert.ToInt32(IData.THeight)),new Point(Convert.ToInt32(IData.LeftWidth+linewidth),Convert.ToInt32(IData.THeight+this._BorderLineHeight *this._BorderRow*2)));
 						//绘制数据点集合 SColor数据组颜色   _ImageDataGroup
 						SolidBrush SColor=null;
 						Pen _pen = null;
@@ -286,8 +265,6 @@ namespace BrasaRio.WebControl.Class
 						for(int j = 0; j < this._ImageDataGroup.Count;j++)
 						{
 							NoSortHashtable nsh = (NoSortHashtable)this._ImageDataGroup[j];       //每一组数据
-							SColor = new SolidBrush(_Colors[j]);
-							_pen=new Pen(_Colors[j],this._CurveWidth);
 							//计算当前虚拟点集合
 							for(int i=0;i< nsh.Count;i++)
 							{
@@ -306,8 +283,6 @@ namespace BrasaRio.WebControl.Class
 								}
 								_Points[j,i].Y = Convert.ToInt32(hx);
 							}
-							SColor.Dispose();
-							_pen.Dispose();
 						}						
 						//计算偏差值
 						float pW = Convert.ToInt32(_CurveSize/2);
@@ -331,8 +306,8 @@ namespace BrasaRio.WebControl.Class
 								//绘制纵轴
 								if(j == 0 && i < _Points.GetLength(1)-1)
 								{
-									LineColor.DashStyle = DashStyle.DashDot;
-									g.DrawLine(LineColor,new Point(Convert.ToInt32(_Points[j,i].X),Convert.ToInt32(IData.THeight)),new Point(Convert.ToInt32(_Points[j,i].X),Convert.ToInt32(IData.THeight+this._BorderLineHeight *this._BorderRow*2)));
+									linePen.DashStyle = DashStyle.DashDot;
+									g.DrawLine(linePen,new Point(_Points[j,i].X,Convert.ToInt32(IData.THeight)),new Point(_Points[j,i].X,Convert.ToInt32(IData.THeight+this._BorderLineHeight *this._BorderRow*2)));
 								}
 								//绘制横轴数据
 								SizeF size =g.MeasureString(nsh.GetKey(i).ToString(),this._ValueFont);
@@ -384,7 +359,7 @@ namespace BrasaRio.WebControl.Class
 						graph.Save(ms,WebChart.GetImg(this._IFormat));
 						graph.Dispose();
 						g.Dispose();
-						LineColor.Dispose();
+						linePen.Dispose();
 						fontColor.Dispose();
 						return ms;
 
