@@ -129,7 +129,7 @@ namespace BrasaRio.WebControl.Class
 			Rectangle[] _Pierect = new Rectangle[num];
 			int[] _STn = new int[num];
 			int[] _SWn = new int[num];
-			float IsRada =0;
+			float angle =0;
 			NoSortHashtable ns = _ImageData;
 			for(int i = 0;i < ns.Count;i++)
 			{
@@ -141,9 +141,9 @@ namespace BrasaRio.WebControl.Class
 			for(int i = 0;i < ns.Count;i++)
 			{
 				_Pierect[i]=new Rectangle(0,Convert.ToInt32(IData.THeight),Convert.ToInt32(_Sf.Width),Convert.ToInt32(_Sf.Height));
-				_STn[i] = Convert.ToInt32(IsRada);
+				_STn[i] = Convert.ToInt32(angle);
 				_SWn[i] = Convert.ToInt32((Convert.ToSingle(ns.GetValue(i))/dataSum)*360);
-				IsRada+=(Convert.ToSingle(ns.GetValue(i))/dataSum)*360;
+				angle+=(Convert.ToSingle(ns.GetValue(i))/dataSum)*360;
 			}
 			IData.SumValue = dataSum;
 			IData.Pierect = _Pierect;
@@ -199,8 +199,7 @@ namespace BrasaRio.WebControl.Class
 						int i;
 						NoSortHashtable ns = this._ImageData;
 						//饼图颜色赋值
-						Color[] _Colors = new Color[ns.Count];
-						_Colors = IData.ColorGroup;
+						Color[] _Colors = IData.ColorGroup;
 						//文字样式
 						SolidBrush fontColor = new SolidBrush(this._FontColor);
 						//标题
@@ -231,9 +230,9 @@ namespace BrasaRio.WebControl.Class
 						for( i = 0; i < ns.Count;i++)
 						{
 							Rectangle re = IData.Pierect[i];
-							Brush bush =new SolidBrush(_Colors[i]);
-							g.FillPie(bush,re,Convert.ToSingle(IData.StartAngle[i]),Convert.ToSingle(IData.SweepAngle[i]));
-							bush.Dispose();
+							Brush brush =new SolidBrush(_Colors[i]);
+							g.FillPie(brush,re,IData.StartAngle[i],IData.SweepAngle[i]);
+							brush.Dispose();
 						}
 						//绘制分析
 						for( i = 0;i < ns.Count;i++)
@@ -242,11 +241,11 @@ namespace BrasaRio.WebControl.Class
 							// ExactitudeBit decimals.
 							string Key = ns.GetKey(i).ToString()+" "+Convert.ToString(Math.Round((Convert.ToSingle(ns.GetValue(i))/IData.SumValue*100),_ExactitudeBit))+"%";
 							Rectangle re1 = new Rectangle(Convert.ToInt32(this._Sf.Width+Bigjianju*5),Convert.ToInt32(IData.THeight+IData.KeyMax.Height*i),Convert.ToInt32(this._UsuallyFont.Size),Convert.ToInt32(this._UsuallyFont.Size));
-							Brush koushi = new SolidBrush(_Colors[i]);
+							Brush boxBrush = new SolidBrush(_Colors[i]);
 							using(Pen border = new Pen(fontColor))
 								g.DrawRectangle(border,re1);
-							g.FillRectangle(koushi,re1);
-							koushi.Dispose();
+							g.FillRectangle(boxBrush,re1);
+							boxBrush.Dispose();
 							g.DrawString(Key,this._UsuallyFont,fontColor,new Point(re1.X+Convert.ToInt32(this._UsuallyFont.Size),re1.Y));
 						}
 						MemoryStream ms = new MemoryStream();
