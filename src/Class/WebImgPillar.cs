@@ -94,8 +94,8 @@ namespace BrasaRio.WebControl.Class
             SizeF sltsize = new SizeF();
             // A 1x1 bitmap supplies a Graphics object only for measuring text before the real
             // image size is known.
-            Bitmap ITorBitmap = new Bitmap(1, 1);
-            Graphics ITor = Graphics.FromImage(ITorBitmap);
+            Bitmap bm = new Bitmap(1, 1);
+            Graphics g = Graphics.FromImage(bm);
             #region 差位图
             switch (_Dstyle)
             {
@@ -105,7 +105,7 @@ namespace BrasaRio.WebControl.Class
                     //集合中最大的列对象键名
                     string maxkwidth = GetString(GetMaxWidthK(_ImageData));
                     //集合中最大的列对象键名的长度
-                    float MaxKWidth = ITor.MeasureString(maxkwidth, _ValueFont).Width;
+                    float MaxKWidth = g.MeasureString(maxkwidth, _ValueFont).Width;
                     // Widens the spacing so the longest category name fits under one bar slot; bar
                     // width stays fixed.
                     if (MaxKWidth > _PillWidth + _PillSpace)
@@ -115,15 +115,13 @@ namespace BrasaRio.WebControl.Class
                     // Plot width for one series: each bar takes bar width plus spacing; for
                     // example 20 + 10 with 4 bars gives 120.
                     _IWidthSum += (_PillWidth + _PillSpace) * _ImageData.Count;
-                    string maxwidth = GetString(GetMaxWidth(_ImageData));
                     break;
                 case DisplayStyle.Many:
                     doImgSum.HighMax = GetMaxData(_ImageDataGroup);
                     // Each group gets an extra two bar widths of gap on top of its bars; with 5
                     // bars, 2 groups, width 20 and spacing 10 this is 150 + 80 = 230.
                     _IWidthSum += (_PillWidth + _PillSpace) * GetMaxNum(_ImageDataGroup) + _PillWidth * 2 * _ImageDataGroup.Count;
-                    string maxwidthg = GetString(GetMaxWidth(_ImageDataGroup));
-                    sltsize = ITor.MeasureString("测试", _UsuallyFont);
+                    sltsize = g.MeasureString("测试", _UsuallyFont);
                     int glbs = GetMaxLength(_ImageDataGroup);
                     // Adds height for the legend, one text line per entry of the largest group.
                     if (doImgSum.ExpansionHeight < sltsize.Height * glbs)
@@ -142,22 +140,22 @@ namespace BrasaRio.WebControl.Class
             {
                 // Title height includes a 20 pixel gap; THeight also becomes the top offset of the
                 // plot.
-                sltsize = ITor.MeasureString(_Title, _TitleFont);
+                sltsize = g.MeasureString(_Title, _TitleFont);
                 doImgSum.TWidth = sltsize.Width;
                 doImgSum.THeight = sltsize.Height + Bigjianju;
                 _IHeightSum += doImgSum.THeight;
             }
             if (_Foot != string.Empty && _FootShow == true)
             {
-                sltsize = ITor.MeasureString(_Foot, _FootFont);
+                sltsize = g.MeasureString(_Foot, _FootFont);
                 doImgSum.FWidth = sltsize.Width;
                 doImgSum.FHeight = sltsize.Height + Bigjianju;
                 _IHeightSum += doImgSum.FHeight;
             }
             // The scale column width comes from the widest scale label; the plot starts at this x
             // offset.
-            string strle = GetMaxNum(doImgSum.LeftData).ToString();
-            sltsize = ITor.MeasureString(strle, _UsuallyFont);
+            string strle = GetMaxNum(doImgSum.LeftData);
+            sltsize = g.MeasureString(strle, _UsuallyFont);
             doImgSum.LeftWidth = sltsize.Width;
             _IWidthSum += sltsize.Width + _PillSpace + Middlejianju;
             // A title or footer wider than the plot widens the image to that width plus padding.
@@ -184,8 +182,8 @@ namespace BrasaRio.WebControl.Class
             // row height 30 give 30 / 20 = 1.5. HighMax 0 divides by zero here.
             doImgSum.HeightRate = _BorderLineHeight / (doImgSum.HighMax / _BorderRow);
 
-            ITor.Dispose();
-            ITorBitmap.Dispose();
+            g.Dispose();
+            bm.Dispose();
             return doImgSum;
             #endregion
         }
@@ -237,11 +235,11 @@ namespace BrasaRio.WebControl.Class
             // returned before drawing.
             if (maxi == 0)
                 return WebChart.GetNULL(_IFormat);
-            Bitmap Boo = new Bitmap(Convert.ToInt32(doImgSum.IWidth), Convert.ToInt32(doImgSum.IHeight));
-            Graphics Gcs = Graphics.FromImage(Boo);
-            Gcs.Clear(_BackColor);
-            Gcs.SmoothingMode = SmoothingMode.AntiAlias;
-            Gcs.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
+            Bitmap graph = new Bitmap(Convert.ToInt32(doImgSum.IWidth), Convert.ToInt32(doImgSum.IHeight));
+            Graphics g = Graphics.FromImage(graph);
+            g.Clear(_BackColor);
+            g.SmoothingMode = SmoothingMode.AntiAlias;
+            g.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
             SolidBrush brush = new SolidBrush(_FontColor);
             //写标题
             if (_Title != string.Empty && _TitleShow == true)
@@ -249,8 +247,8 @@ namespace BrasaRio.WebControl.Class
                 SolidBrush brushtile = new SolidBrush(Color.Gainsboro);
                 // Drawn first in a light colour 2 pixels lower and to the right, giving a shadow
                 // under the title.
-                Gcs.DrawString(_Title, _TitleFont, brushtile, new PointF(doImgSum.IWidth / 2f - doImgSum.TWidth / 2f + 2, 7f));
-                Gcs.DrawString(_Title, _TitleFont, brush, new PointF(doImgSum.IWidth / 2f - doImgSum.TWidth / 2f, 5f));
+                g.DrawString(_Title, _TitleFont, brushtile, new PointF(doImgSum.IWidth / 2f - doImgSum.TWidth / 2f + 2, 7f));
+                g.DrawString(_Title, _TitleFont, brush, new PointF(doImgSum.IWidth / 2f - doImgSum.TWidth / 2f, 5f));
                 brushtile.Dispose();
             }
             if (doImgSum.LeftData != null)
@@ -262,28 +260,28 @@ namespace BrasaRio.WebControl.Class
                     // Counts down from the end of the scale values so the first one written is the
                     // top label.
                     int cishu = doImgSum.LeftData.Length - 1 - i;
-                    SizeF strsize = Gcs.MeasureString(doImgSum.LeftData[cishu].ToString(), _UsuallyFont);
-                    Gcs.DrawString(doImgSum.LeftData[cishu].ToString(), _UsuallyFont, brush, new PointF(doImgSum.LeftWidth - strsize.Width, doImgSum.THeight + i * _BorderLineHeight - strsize.Height / 2));
+                    SizeF strsize = g.MeasureString(doImgSum.LeftData[cishu].ToString(), _UsuallyFont);
+                    g.DrawString(doImgSum.LeftData[cishu].ToString(), _UsuallyFont, brush, new PointF(doImgSum.LeftWidth - strsize.Width, doImgSum.THeight + i * _BorderLineHeight - strsize.Height / 2));
                 }
-                SizeF strsizw = Gcs.MeasureString("0", _UsuallyFont);
+                SizeF strsizw = g.MeasureString("0", _UsuallyFont);
                 // Zero is written separately at the axis line below the last scale row.
-                Gcs.DrawString("0", _UsuallyFont, brush, new PointF(doImgSum.LeftWidth - strsizw.Width, doImgSum.THeight + doImgSum.LeftData.Length * _BorderLineHeight - strsizw.Height / 2));
+                g.DrawString("0", _UsuallyFont, brush, new PointF(doImgSum.LeftWidth - strsizw.Width, doImgSum.THeight + doImgSum.LeftData.Length * _BorderLineHeight - strsizw.Height / 2));
             }
             //迎来显示信息脚
             if (_Foot != string.Empty && _FootShow == true)
             {
-                Gcs.DrawString(_Foot, _FootFont, brush, new PointF(doImgSum.IWidth - doImgSum.FWidth - 10, doImgSum.IHeight - doImgSum.FHeight));
+                g.DrawString(_Foot, _FootFont, brush, new PointF(doImgSum.IWidth - doImgSum.FWidth - 10, doImgSum.IHeight - doImgSum.FHeight));
             }
             Pen pensolid = new Pen(_LineColor);
             Point doposit = new Point(0, 0);
-            float wwwwww = 0f;
+            float plotWidth = 0f;
             switch (Wt.Dstyle)
             {
                 case DisplayStyle.One:
-                    wwwwww = (_PillWidth + _PillSpace) * _ImageData.Count;
+                    plotWidth = (_PillWidth + _PillSpace) * _ImageData.Count;
                     break;
                 case DisplayStyle.Many:
-                    wwwwww = (_PillWidth + _PillSpace) * GetMaxNum(_ImageDataGroup) + _PillWidth * 2 * _ImageDataGroup.Count;
+                    plotWidth = (_PillWidth + _PillSpace) * GetMaxNum(_ImageDataGroup) + _PillWidth * 2 * _ImageDataGroup.Count;
                     break;
             }
             // Draws one line per scale row from the top down; the axis line is drawn after the
@@ -291,11 +289,11 @@ namespace BrasaRio.WebControl.Class
             for (int i = 0; i < _BorderRow; i++)
             {
                 doposit = new Point(Convert.ToInt32(doImgSum.LeftWidth), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * i));
-                Gcs.DrawLine(pensolid, doposit, new Point(Convert.ToInt32(doImgSum.LeftWidth + wwwwww), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * i)));
+                g.DrawLine(pensolid, doposit, new Point(Convert.ToInt32(doImgSum.LeftWidth + plotWidth), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * i)));
             }
-            Gcs.DrawLine(pensolid, new Point(Convert.ToInt32(doImgSum.LeftWidth), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * _BorderRow)), new Point(Convert.ToInt32(doImgSum.LeftWidth + wwwwww), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * _BorderRow)));
-            Gcs.DrawLine(pensolid, new Point(Convert.ToInt32(doImgSum.LeftWidth), Convert.ToInt32(doImgSum.THeight)), new Point(Convert.ToInt32(doImgSum.LeftWidth), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * _BorderRow)));
-            Gcs.DrawLine(pensolid, new Point(Convert.ToInt32(doImgSum.LeftWidth + wwwwww), Convert.ToInt32(doImgSum.THeight)), new Point(Convert.ToInt32(doImgSum.LeftWidth + wwwwww), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * _BorderRow)));
+            g.DrawLine(pensolid, new Point(Convert.ToInt32(doImgSum.LeftWidth), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * _BorderRow)), new Point(Convert.ToInt32(doImgSum.LeftWidth + plotWidth), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * _BorderRow)));
+            g.DrawLine(pensolid, new Point(Convert.ToInt32(doImgSum.LeftWidth), Convert.ToInt32(doImgSum.THeight)), new Point(Convert.ToInt32(doImgSum.LeftWidth), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * _BorderRow)));
+            g.DrawLine(pensolid, new Point(Convert.ToInt32(doImgSum.LeftWidth + plotWidth), Convert.ToInt32(doImgSum.THeight)), new Point(Convert.ToInt32(doImgSum.LeftWidth + plotWidth), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * _BorderRow)));
 
             Brush brushpillar = null;
 
@@ -356,30 +354,30 @@ namespace BrasaRio.WebControl.Class
 
                         // The outline is drawn before the fill, so the fill covers the outline's
                         // inner edge.
-                        using (Pen border = new Pen(brush)) Gcs.DrawRectangle(border, Rcrr[i]);
-                        Gcs.FillRectangle(brushpillar, Rcrr[i]);
+                        using (Pen border = new Pen(brush)) g.DrawRectangle(border, Rcrr[i]);
+                        g.FillRectangle(brushpillar, Rcrr[i]);
                         brushpillar.Dispose();
-                        SizeF strsize = Gcs.MeasureString(_ImageData.GetValue(i).ToString(), _ValueFont);
+                        SizeF strsize = g.MeasureString(_ImageData.GetValue(i).ToString(), _ValueFont);
                         // The value label sits right above the bar, left-aligned with the bar's x.
-                        Gcs.DrawString(_ImageData.GetValue(i).ToString(), _ValueFont, brush, new PointF(Rcrr[i].X, Rcrr[i].Y - strsize.Height));
+                        g.DrawString(_ImageData.GetValue(i).ToString(), _ValueFont, brush, new PointF(Rcrr[i].X, Rcrr[i].Y - strsize.Height));
 
                         //写底部文字
-                        string strttyy = _ImageData.GetKey(i).ToString();
-                        SizeF strtyss = Gcs.MeasureString(strttyy, _ValueFont);
-                        float ddffgg = 0;
+                        string keyName = _ImageData.GetKey(i).ToString();
+                        SizeF keySize = g.MeasureString(keyName, _ValueFont);
+                        float keyX = 0;
                         #region 实现当长度大于列对象的宽度时候写文字的方式
                         // Centres the category name under the bar; names wider than the bar spread
                         // evenly past both sides.
-                        if (strtyss.Width < _PillWidth)
+                        if (keySize.Width < _PillWidth)
                         {
-                            ddffgg = Rcrr[i].X + (_PillWidth - strtyss.Width) / 2f;
+                            keyX = Rcrr[i].X + (_PillWidth - keySize.Width) / 2f;
                         }
                         else
                         {
-                            ddffgg = Rcrr[i].X - (strtyss.Width - _PillWidth) / 2f;
+                            keyX = Rcrr[i].X - (keySize.Width - _PillWidth) / 2f;
                         }
                         #endregion
-                        Gcs.DrawString(strttyy, _ValueFont, brush, new PointF(ddffgg, doImgSum.THeight + _BorderLineHeight * _BorderRow + Smalljianju));
+                        g.DrawString(keyName, _ValueFont, brush, new PointF(keyX, doImgSum.THeight + _BorderLineHeight * _BorderRow + Smalljianju));
 
                     }
                     break;
@@ -463,11 +461,11 @@ namespace BrasaRio.WebControl.Class
                             }
 
 
-                            using (Pen border = new Pen(brush)) Gcs.DrawRectangle(border, Rcrs[cntg]);
-                            Gcs.FillRectangle(brushpillar, Rcrs[cntg]);
+                            using (Pen border = new Pen(brush)) g.DrawRectangle(border, Rcrs[cntg]);
+                            g.FillRectangle(brushpillar, Rcrs[cntg]);
                             brushpillar.Dispose();
-                            SizeF strsize = Gcs.MeasureString(cshet.GetValue(j).ToString(), _ValueFont);
-                            Gcs.DrawString(cshet.GetValue(j).ToString(), _ValueFont, brush, new PointF(Rcrs[cntg].X, Rcrs[cntg].Y - strsize.Height));
+                            SizeF strsize = g.MeasureString(cshet.GetValue(j).ToString(), _ValueFont);
+                            g.DrawString(cshet.GetValue(j).ToString(), _ValueFont, brush, new PointF(Rcrs[cntg].X, Rcrs[cntg].Y - strsize.Height));
                             cntg++;
                         }
                         Pen clnie = new Pen(_LineColor, 1f);
@@ -476,15 +474,15 @@ namespace BrasaRio.WebControl.Class
                         if (i > 0 && i < _ImageDataGroup.Count)
                         {
                             clnie.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot;
-                            Gcs.DrawLine(clnie, new Point(Convert.ToInt32(doImgSum.LeftWidth + (_PillSpace + _PillWidth) * cshet.Count * i + _PillWidth * 2 * i + (_PillWidth + _PillSpace)), Convert.ToInt32(doImgSum.THeight)), new Point(Convert.ToInt32(doImgSum.LeftWidth + (_PillSpace + _PillWidth) * cshet.Count * i + _PillWidth * 2 * i + (_PillWidth + _PillSpace)), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * _BorderRow)));
+                            g.DrawLine(clnie, new Point(Convert.ToInt32(doImgSum.LeftWidth + (_PillSpace + _PillWidth) * cshet.Count * i + _PillWidth * 2 * i + (_PillWidth + _PillSpace)), Convert.ToInt32(doImgSum.THeight)), new Point(Convert.ToInt32(doImgSum.LeftWidth + (_PillSpace + _PillWidth) * cshet.Count * i + _PillWidth * 2 * i + (_PillWidth + _PillSpace)), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * _BorderRow)));
                         }
                         #region 在底部写入分销的文本
                         // Needs one group name per group; a shorter GroupName array throws here.
-                        delsize = Gcs.MeasureString(_GroupName[i], _ValueFont);
+                        delsize = g.MeasureString(_GroupName[i], _ValueFont);
                         PointF delpint = new PointF(doImgSum.LeftWidth + (_PillSpace + _PillWidth) * cshet.Count * i + _PillWidth * 2 * i, doImgSum.THeight + _BorderLineHeight * _BorderRow + Smalljianju);
                         // Centres the group name under the group's bars.
                         delpint.X += (_PillWidth + _PillSpace) * cshet.Count / 2f - delsize.Width / 2f;
-                        Gcs.DrawString(_GroupName[i].ToString(), _ValueFont, brush, delpint);
+                        g.DrawString(_GroupName[i].ToString(), _ValueFont, brush, delpint);
                         #endregion
                         clnie.Dispose();
 
@@ -501,13 +499,13 @@ namespace BrasaRio.WebControl.Class
             {
                 // The legend lists the keys of the first group only, assuming all groups share the
                 // same series keys in the same order.
-                NoSortHashtable werafd = (NoSortHashtable)_ImageDataGroup[0];
+                NoSortHashtable firstGroup = (NoSortHashtable)_ImageDataGroup[0];
                 //写第几列集合的键说明
-                for (int i = 0; i < werafd.Count; i++)
+                for (int i = 0; i < firstGroup.Count; i++)
                 {
                     //key说明文字
-                    string nameki = werafd.GetKey(i).ToString();
-                    SizeF namekisize = Gcs.MeasureString(nameki, _UsuallyFont);
+                    string nameki = firstGroup.GetKey(i).ToString();
+                    SizeF namekisize = g.MeasureString(nameki, _UsuallyFont);
                     // Legend swatches are squares with side equal to the font size, placed one
                     // text line apart below the category names.
                     Rectangle Rcrug = new Rectangle(Convert.ToInt32(doImgSum.LeftWidth), Convert.ToInt32(doImgSum.THeight + _BorderLineHeight * _BorderRow + Bigjianju * 2 + namekisize.Height * i), Convert.ToInt32(_UsuallyFont.Size), Convert.ToInt32(_UsuallyFont.Size));
@@ -525,10 +523,10 @@ namespace BrasaRio.WebControl.Class
                             #endregion
                             break;
                     }
-                    using (Pen border = new Pen(brush)) Gcs.DrawRectangle(border, Rcrug);
-                    Gcs.FillRectangle(brushpillar, Rcrug);
+                    using (Pen border = new Pen(brush)) g.DrawRectangle(border, Rcrug);
+                    g.FillRectangle(brushpillar, Rcrug);
                     brushpillar.Dispose();
-                    Gcs.DrawString(nameki, _UsuallyFont, brush, new PointF(Rcrug.X + Bigjianju, doImgSum.THeight + _BorderLineHeight * _BorderRow + Bigjianju * 2 + namekisize.Height * i));
+                    g.DrawString(nameki, _UsuallyFont, brush, new PointF(Rcrug.X + Bigjianju, doImgSum.THeight + _BorderLineHeight * _BorderRow + Bigjianju * 2 + namekisize.Height * i));
 
                 }
             }
@@ -538,9 +536,9 @@ namespace BrasaRio.WebControl.Class
             MemoryStream ms = new MemoryStream();
             // Format is mapped through WebChart.GetImg; the stream is returned unrewound, so the
             // caller must seek to zero before reading.
-            Boo.Save(ms, WebChart.GetImg(_IFormat));
-            Boo.Dispose();
-            Gcs.Dispose();
+            graph.Save(ms, WebChart.GetImg(_IFormat));
+            graph.Dispose();
+            g.Dispose();
             brush.Dispose();
             pensolid.Dispose();
             return ms;
