@@ -214,7 +214,7 @@ namespace BrasaRio.WebControl.Class
 						//底部文字
 						if(this._Foot != "" && this._FootShow == true)
 						{
-							g.DrawString(this._Foot,this._FootFont,fontColor,new PointF(IData.IWidth-IData.FWidth-10,IData.IHeight-IData.FHeight));
+							g.DrawString(this._Foot,this._FootFont,fontColor,new PointF(IData.IWidth-IData.FWidth-Middlejianju,IData.IHeight-IData.FHeight));
 						}
 						//绘制饼图
 						for(int t = this._CakePly; t > 0;t-- )

@@ -224,7 +224,7 @@ namespace BrasaRio.WebControl.Class
 						//底部文字
 						if(this._Foot != "" && this._FootShow == true)
 						{
-							g.DrawString(this._Foot,this._FootFont,fontColor,new PointF(IData.IWidth-IData.FWidth-10,IData.IHeight-IData.FHeight));
+							g.DrawString(this._Foot,this._FootFont,fontColor,new PointF(IData.IWidth-IData.FWidth-Middlejianju,IData.IHeight-IData.FHeight));
 						}
 						//生成分隔线
 						Pen linePen =new Pen(this._LineColor);

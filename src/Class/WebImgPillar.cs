@@ -270,7 +270,7 @@ namespace BrasaRio.WebControl.Class
             //迎来显示信息脚
             if (_Foot != string.Empty && _FootShow == true)
             {
-                g.DrawString(_Foot, _FootFont, brush, new PointF(doImgSum.IWidth - doImgSum.FWidth - 10, doImgSum.IHeight - doImgSum.FHeight));
+                g.DrawString(_Foot, _FootFont, brush, new PointF(doImgSum.IWidth - doImgSum.FWidth - Middlejianju, doImgSum.IHeight - doImgSum.FHeight));
             }
             Pen pensolid = new Pen(_LineColor);
             Point doposit = new Point(0, 0);
